@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using E7.Introloop;
+
+public class Stereo : MonoBehaviour
+{
+    public IntroloopAudio[] songs_to_play;
+    public IntroloopPlayer stereo;
+    public int count;
+    
+
+    private void Start() {
+        // Integer Random.Range excludes its maximum, so with count 3 the index is 0 or 1. count
+        // must not exceed the length of songs_to_play.
+        int index = Random.Range(0, count - 1);
+        stereo.Play(songs_to_play[index]);
+    }
+    
+    public void stop(){
+        stereo.Stop();
+    }
+}
