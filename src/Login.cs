@@ -44,4 +44,27 @@ public class Login : MonoBehaviourPunCallbacks
         auxiliar_text.SetText("We are now connected to the " + PhotonNetwork.CloudRegion + " server!");
         Debug.Log("We are now connected to the " + PhotonNetwork.CloudRegion + " server!");
     }
+
+    /// <summary>
+    /// Swaps the start button for the cancel button and joins any open room with space.
+    /// </summary>
+    public void quick_start(){
+        quickStartButton.SetActive(false);
+        quickCancelButton.SetActive(true);
+        PhotonNetwork.JoinRandomRoom();
+    }
+
+    /// <summary>
+    /// No open room has space, so a new one is created for RoomSize players.
+    /// </summary>
+    public override void OnJoinRandomFailed(short returnCode, string message)
+    {
+        PhotonNetwork.CreateRoom(null, new RoomOptions { MaxPlayers = RoomSize });
+    }
+
+    public void quick_cancel(){
+        quickCancelButton.SetActive(false);
+        quickStartButton.SetActive(true);
+        PhotonNetwork.LeaveRoom();
+    }
 }

@@ -24,4 +24,13 @@ public class Photon_Manager : MonoBehaviourPunCallbacks
     public void StartGame() {
         PhotonNetwork.LoadLevel("Search");
     }
+
+    /// <summary>
+    /// The master client starts the game once the room is full.
+    /// </summary>
+    public override void OnPlayerEnteredRoom(Player newPlayer) {
+        if(PhotonNetwork.IsMasterClient && PhotonNetwork.CurrentRoom.PlayerCount == PhotonNetwork.CurrentRoom.MaxPlayers){
+            StartGame();
+        }
+    }
 }
