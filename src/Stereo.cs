@@ -11,9 +11,9 @@ public class Stereo : MonoBehaviour
     
 
     private void Start() {
-        // Integer Random.Range excludes its maximum, so with count 3 the index is 0 or 1. count
+        // Integer Random.Range excludes its maximum, so the index is any of the count songs. count
         // must not exceed the length of songs_to_play.
-        int index = Random.Range(0, count - 1);
+        int index = Random.Range(0, count);
         stereo.Play(songs_to_play[index]);
     }
     

@@ -58,4 +58,18 @@ public class Start_tests : Two_players
         Assert.Equal(1, Assert.Single(PhotonNetwork.rooms).PlayerCount);
         Assert.Equal("Start", game.copies[1].scene_name);
     }
+
+    [Fact]
+    public void any_of_the_songs_can_play_and_stop_music_stops_it()
+    {
+        HashSet<string> played = new HashSet<string>();
+        for (int start = 0; start < 60; start++)
+        {
+            load_start_again(1);
+            played.Add(game.find(1, "stereo").GetComponent<IntroloopPlayer>().playing.name);
+        }
+        Assert.Equal(new[] { "song1", "song2", "song3" }, played.OrderBy(song => song));
+        game.run("1 click stop_music");
+        Assert.Null(game.find(1, "stereo").GetComponent<IntroloopPlayer>().playing);
+    }
 }
