@@ -41,19 +41,17 @@ public abstract class Two_players
     }
 
     /// <summary>
-    /// Player 1 picks the hand cards that it wants (up to five), player 2 none; both go on to the
-    /// buy phase and finish it, unless the game ends first.
+    /// Player 1 picks the first five cards of its hand, player 2 none; both go on until the buy
+    /// phase or the end of the game.
     /// </summary>
-    protected void play_turn(Func<Card, bool> wanted)
+    protected Card[] play_turn()
     {
         until(() => shown(1, "continue") && shown(2, "continue"));
-        foreach (int position in Enumerable.Range(0, 7).Where(position => wanted(slot(1, position))).Take(5).ToList())
-            game.run("1 click slot" + position);
+        Card[] picked = Enumerable.Range(0, 5).Select(position => slot(1, position)).ToArray();
+        for (int position = 0; position < 5; position++) game.run("1 click slot" + position);
         game.run("1 click continue");
         game.run("2 click continue");
         until(() => (shown(1, "finish_buy") && shown(2, "finish_buy")) || (shown(1, "winner") && shown(2, "winner")));
-        if (shown(1, "winner")) return;
-        game.run("1 click finish_buy");
-        game.run("2 click finish_buy");
+        return picked;
     }
 }
