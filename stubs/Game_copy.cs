@@ -15,7 +15,7 @@ namespace UnityEngine
 
         public string scene_name;
         public List<GameObject> objects = new List<GameObject>();
-        public readonly Queue<Action> messages = new Queue<Action>();
+        internal readonly Queue<Action> messages = new Queue<Action>();
         HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 
         /// <summary>Ends the scene that is loaded (OnDisable) and builds the named one (OnEnable).</summary>
@@ -44,7 +44,7 @@ namespace UnityEngine
             call_all("LateUpdate");
         }
 
-        public IEnumerable<MonoBehaviour> behaviours() =>
+        IEnumerable<MonoBehaviour> behaviours() =>
             objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray());
 
         /// <summary>Stops at a scene change, so no behaviour of an ended scene is called.</summary>

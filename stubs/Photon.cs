@@ -30,12 +30,12 @@ namespace Photon.Realtime
     {
         public string Name;
         public int MaxPlayers;
-        public readonly List<Player> players = new List<Player>();
+        internal readonly List<Player> players = new List<Player>();
         internal string level;
 
         public int PlayerCount => players.Count;
         /// <summary>The creator, then the one that joined next among those left.</summary>
-        public Player master => players[0];
+        internal Player master => players[0];
     }
 }
 
