@@ -28,7 +28,6 @@ namespace Photon.Realtime
 
     public class Room
     {
-        public string Name;
         public int MaxPlayers;
         internal readonly List<Player> players = new List<Player>();
         internal string level;
@@ -51,7 +50,6 @@ namespace Photon.Pun
         /// <summary>The server's rooms.</summary>
         public static readonly List<Room> rooms = new List<Room>();
         static readonly Dictionary<Game_copy, Player> clients = new Dictionary<Game_copy, Player>();
-        static int rooms_made;
 
         public static Player LocalPlayer
         {
@@ -86,7 +84,7 @@ namespace Photon.Pun
 
         public static bool CreateRoom(string roomName, RoomOptions roomOptions)
         {
-            Room room = new Room { Name = roomName ?? "room " + ++rooms_made, MaxPlayers = roomOptions.MaxPlayers };
+            Room room = new Room { MaxPlayers = roomOptions.MaxPlayers };
             rooms.Add(room);
             join(room);
             return true;

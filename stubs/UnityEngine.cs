@@ -48,7 +48,6 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         public Transform transform => (Transform)components[0];
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) { active = value; }
