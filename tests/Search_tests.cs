@@ -13,6 +13,25 @@ public class Search_tests : Two_players
 
     IEnumerable<Card> hand(int player) => Enumerable.Range(0, 7).Select(position => slot(player, position));
 
+    bool rescued, revealed;
+
+    static int[] beginning() => new[] { 5, 5, 5, 5, 5, 3, 0 };
+
+    /// <summary>One player's side of a clash: money, power, influence, rescue, reveal, secrets and score.</summary>
+    void clash(int[] me, int[] rival, Card mine, Card theirs)
+    {
+        for (int row = 0; row < 5; row++)
+            me[row] = Math.Clamp(me[row] + affect(mine, rows[row], "you") + affect(theirs, rows[row], "oponent"), 0, 10);
+        if (me[3] == 0) { me[6]++; rival[5]--; me[3] = 5; rescued = true; }
+        if (me[4] == 0) { me[5]--; rival[6]--; me[4] = 5; revealed = true; }
+    }
+
+    int[] stats(int player, string side) => rows.Concat(new[] { "secrets_hold", "score" }).Select(name => stat(player, side + "/" + name)).ToArray();
+
+    /// <summary>Each player's HUD shows its own stats and its rival's.</summary>
+    void check_huds(int[] one, int[] two) =>
+        Assert.Equal(new[] { one, two, two, one }, new[] { stats(1, "you"), stats(1, "rival"), stats(2, "you"), stats(2, "rival") });
+
     [Fact]
     public void the_host_deals_seven_cards_to_each_hand_from_its_deck()
     {
@@ -88,16 +107,14 @@ public class Search_tests : Two_players
         game.run("2 click continue");
         until(() => shown(1, "clash"));
         HashSet<string> counted = new HashSet<string>();
-        until(() => !counted.Add(text(1, "clash_timer")) && !shown(1, "clash"));
+        until(() => { counted.Add(text(1, "clash_timer")); return !shown(1, "clash"); });
         Assert.Superset(new HashSet<string> { "5", "4", "3", "2", "1", "0" }, counted);
 
         until(() => shown(1, "buy_phase") && shown(2, "buy_phase"));
-        foreach (string row in rows)
-        {
-            int one = Math.Clamp(5 + affect(first, row, "you") + affect(second, row, "oponent"), 0, 10);
-            int two = Math.Clamp(5 + affect(second, row, "you") + affect(first, row, "oponent"), 0, 10);
-            Assert.Equal(new[] { one, two, two, one }, new[] { stat(1, "you/" + row), stat(1, "rival/" + row), stat(2, "you/" + row), stat(2, "rival/" + row) });
-        }
+        int[] one = beginning(), two = beginning();
+        clash(one, two, first, second);
+        clash(two, one, second, first);
+        check_huds(one, two);
     }
 
     [Fact]
@@ -136,19 +153,6 @@ public class Search_tests : Two_players
         Assert.Empty(deck.list_cards_used);
     }
 
-    bool rescued, revealed;
-
-    /// <summary>One player's side of a clash: money, power, influence, rescue, reveal, secrets and score.</summary>
-    void clash(int[] me, int[] rival, Card mine, Card theirs)
-    {
-        for (int row = 0; row < 5; row++)
-            me[row] = Math.Clamp(me[row] + affect(mine, rows[row], "you") + affect(theirs, rows[row], "oponent"), 0, 10);
-        if (me[3] == 0) { me[6]++; rival[5]--; me[3] = 5; rescued = true; }
-        if (me[4] == 0) { me[5]--; rival[6]--; me[4] = 5; revealed = true; }
-    }
-
-    int[] stats(int player, string side) => rows.Concat(new[] { "secrets_hold", "score" }).Select(name => stat(player, side + "/" + name)).ToArray();
-
     /// <summary>
     /// Only player 1 plays, so each clash has one card that counts and the game ends where the
     /// rules say. At each buy phase both HUDs show what the cards did, rescue and reveal at zero
@@ -162,16 +166,17 @@ public class Search_tests : Two_players
         {
             Assert.True(match < 10, "no game showed every rule");
             start_game();
-            int[] one = { 5, 5, 5, 5, 5, 3, 0 }, two = { 5, 5, 5, 5, 5, 3, 0 };
-            while (true)
+            int[] one = beginning(), two = beginning();
+            for (int turn = 0; ; turn++)
             {
+                Assert.True(turn < 50, "the game never ended");
                 foreach (Card card in play_turn().TakeWhile(card => one[5] > 0 && two[5] > 0))
                 {
                     clash(one, two, card, new Card());
                     clash(two, one, new Card(), card);
                 }
                 if (shown(1, "winner")) break;
-                Assert.Equal(new[] { one, two, two, one }, new[] { stats(1, "you"), stats(1, "rival"), stats(2, "you"), stats(2, "rival") });
+                check_huds(one, two);
                 game.run("1 click finish_buy");
                 game.run("2 click finish_buy");
             }
