@@ -30,10 +30,7 @@ public class Start_tests : Two_players
     [Fact]
     public void two_quick_starts_share_a_room_and_both_load_search()
     {
-        game.run("1 click quick_start");
-        game.run("wait 3");
-        game.run("2 click quick_start");
-        game.run("wait 5");
+        start_game();
         Room room = Assert.Single(PhotonNetwork.rooms);
         Assert.Equal(2, room.PlayerCount);
         Game_copy.current = game.copies[0];
