@@ -45,7 +45,8 @@ public static class Scenes
         controller_object.AddComponent<PhotonView>().ViewID = 1;
         Deck deck = controller_object.AddComponent<Deck>();
         deck.list_cards = cards.Skip(1).ToList();
-        deck.percentage_limit = 40;
+        // Half of 24 cards: 12, above the ten that a turn's refill can draw, so the deck never runs dry.
+        deck.percentage_limit = 50;
         controller.list_cards = cards;
 
         GameObject big_card = card_display<Card_Display_Big_Card>("big_card", null, numbers).gameObject;

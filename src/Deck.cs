@@ -9,7 +9,7 @@ public class Deck : MonoBehaviour
     private int limit;
     void Start()
     {
-        limit = (percentage_limit * 100)/(list_cards.Count);
+        limit = (percentage_limit * list_cards.Count)/100;
         shuffle_deck();
     }
 

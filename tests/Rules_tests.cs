@@ -57,17 +57,17 @@ public class Rules_tests
     [Fact]
     public void used_cards_go_back_only_below_the_limit()
     {
-        Deck deck = new Deck { list_cards = cards(11).Skip(1).ToList(), percentage_limit = 1 };
+        // 40 percent of 10 cards: 4.
+        Deck deck = new Deck { list_cards = cards(11).Skip(1).ToList(), percentage_limit = 40 };
         Game_copy.call(deck, "Start");
         deck.return_card(deck.draw_card());
-        deck.list_cards.Add(new Card { id = 11 });
         deck.put_used_cards_in_deck();
-        Assert.Equal(10, deck.list_cards.Count);
+        Assert.Equal(9, deck.list_cards.Count);
         Assert.Single(deck.list_cards_used);
 
-        deck.draw_card();
+        for (int i = 0; i < 6; i++) deck.draw_card();
         deck.put_used_cards_in_deck();
-        Assert.Equal(10, deck.list_cards.Count);
+        Assert.Equal(4, deck.list_cards.Count);
         Assert.Empty(deck.list_cards_used);
     }
 }
