@@ -13,11 +13,11 @@ public class Card_Display_Table : MonoBehaviour
 
     public void set_active(Card element){
         this.card = element;
-        number_card_in_table.gameObject.SetActive(true);
+        number_card_in_table.SetActive(true);
     }
 
     public void reset_selection(){
         this.card = basic_card;
-        number_card_in_table.gameObject.SetActive(false);
+        number_card_in_table.SetActive(false);
     }
 }
