@@ -162,11 +162,7 @@ public class Main_Controller : MonoBehaviour
 
             if(finish_my_last_check && finish_oponent_last_check){
                 Debug.Log("ENTRO!!!!!!!!");
-                bool status_player = true;
-                if(player.return_score() > oponent.return_score())
-                    status_player = true;
-                else
-                    status_player = false;
+                bool status_player = player.return_score() > oponent.return_score();
                 state_game = -2;
                 winner_screen.GetComponent<Winner_screen>().show_winner(status_player);
                 winner_screen.SetActive(true);
@@ -224,9 +220,9 @@ public class Main_Controller : MonoBehaviour
                             }
                         }else{
                             if(!i_finish_update_info){
-                                Card temp = card_table[position_card_execution].card;
+                                Card my_card = card_table[position_card_execution].card;
                                 player.affect_card_enemy(enemy_card);
-                                player.affect_card_myself(temp);
+                                player.affect_card_myself(my_card);
                                 if(!(player.return_rescue()>0)){
                                     player.add_minus_score(1);
                                     myPhotonView.RPC("lost_a_secret_by_rescue",RpcTarget.Others);
@@ -240,7 +236,7 @@ public class Main_Controller : MonoBehaviour
                                 verify_secrets_count();
                                 myPhotonView.RPC("send_my_info_to_oponet",RpcTarget.Others,player.return_money(),player.return_power(),player.return_influence(),player.return_rescue(),player.return_reveal(),player.return_secrets(),player.return_score());
                                 if(im_hoster){
-                                    deck_game.return_card(temp);
+                                    deck_game.return_card(my_card);
                                 }
                                 i_finish_update_info = true;
                             }else{
@@ -417,12 +413,10 @@ public class Main_Controller : MonoBehaviour
     }
 
     public Player_game return_player(bool is_oponent){
-        Player_game aux;
         if(is_oponent)
-            aux = oponent;
+            return oponent;
         else
-            aux = player;
-        return aux;
+            return player;
     }
 
     public void show_cards_hand(){
@@ -551,8 +545,7 @@ public class Main_Controller : MonoBehaviour
     [PunRPC]
     public void request_a_card(int position){
         if(position < 0 || position >= card_table.Count) return;
-        Card temp = card_table[position].card;
-        myPhotonView.RPC("get_a_card",RpcTarget.Others,temp.id);
+        myPhotonView.RPC("get_a_card",RpcTarget.Others,card_table[position].card.id);
     }
     [PunRPC]
     public void get_a_card(int id_card){
