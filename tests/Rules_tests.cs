@@ -7,7 +7,7 @@ using Xunit;
 // The stand-ins keep static state (copies, the server's rooms), so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The rules that the jobs rest on and that need no scene.</summary>
+/// <summary>The rules that the game rests on and that need no scene.</summary>
 public class Rules_tests
 {
     static List<Card> cards(int count) =>

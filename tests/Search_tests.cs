@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-/// <summary>The "Search" scene: the game's jobs, from the deal to the way back to the lobby.</summary>
+/// <summary>The "Search" scene: the game, from the deal to the way back to the lobby.</summary>
 public class Search_tests : Two_players
 {
     static readonly string[] rows = { "money", "power", "influence", "rescue", "reveal" };
